@@ -430,8 +430,7 @@ public partial class GameManager : MonoBehaviour
 	public void UseWealth ()
 	{
 		SoundManager.instance.RandomPotionSound ();
-		// This checks the vision flag, not a wealth flag.
-		if (!unlimitedVisionsActivated) {
+		if (!unlimitedWealthsActivated) {
 			ModifyBooster (-1, 3);
 		}
 		booster3activated = true;
@@ -516,7 +515,7 @@ public partial class GameManager : MonoBehaviour
 			PlayerPrefs.SetInt ("Hiscore", (Integer)(-hotObjectHolder.transform.position.y));
 			StartCoroutine (NewHiscoreSound ());
 		}
-		GooglePlayCrap.googlePlayInstance.AddHiscoreToLeaderboard (PlayerPrefs.GetInt ("Hiscore"), "LEADERBOARD_ID_PLACEHOLDER");
+		GooglePlayCrap.googlePlayInstance.AddHiscoreToLeaderboard (PlayerPrefs.GetInt ("Hiscore"), GPGSIds.leaderboard_hiscores);
 		GooglePlayCrap.googlePlayInstance.HandleHiscoreAchievements ();
 		SaveSteelbars ();
 		// lastScore uses the same negated-y formula as the hiscore, so the two agree for a run

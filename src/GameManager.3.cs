@@ -4,10 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 
-using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Extension;
 
 
 public partial class GameManager : MonoBehaviour {
@@ -516,10 +513,6 @@ public partial class GameManager : MonoBehaviour {
 
 	//Money
 	//Adding / Removing money
-	bool addingMoney;
-	int amountOfMoneyChanging = 0;
-	int amountToAddMoney = 0;
-	int amountToAddMoneySecond = 0;
 
 	public void AddMoneyVisually (int moneyAmount)
 	{
@@ -660,10 +653,6 @@ public partial class GameManager : MonoBehaviour {
 	}
 
 	//Adding / Removing diamonds
-	bool addingDiamonds;
-	int amountOfDiamondsChanging = 0;
-	int amountToAddDiamonds = 0;
-	int amountToAddDiamondsSecond = 0;
 
 	public void AddDiamondsVisually (int diamondsAmount)
 	{

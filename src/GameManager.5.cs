@@ -1,4 +1,4 @@
-using UnityEngine.Advertisements;using UnityEngine.UI;using UnityEngine;using UnityEngine.SceneManagement;using System.IO;using System;using System.Collections.Generic;using System.Collections;using UnityEngine.Networking;using UnityEngine.Purchasing;
+using UnityEngine.Advertisements;using UnityEngine.UI;using UnityEngine;using System.IO;using System;using System.Collections.Generic;using System.Collections;
 public partial class GameManager : MonoBehaviour{public void OpenPurchaseScreen(string identifier, int num){
 
 // Hides the three potion holders while the purchase screen is up; ClosePurchaseScreenOrder shows

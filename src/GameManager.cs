@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using UnityEngine.Analytics;
 using UnityEngine.Advertisements;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.Purchasing;
 
 public partial class GameManager : MonoBehaviour
 {
