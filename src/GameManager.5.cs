@@ -364,7 +364,8 @@ purchaseScreenPurchaseButtonDiamond.SetActive(true);}}}
                 ClosePurchaseScreen();
                 SoundManager.instance.PurchaseSound();
                 // Only the speed upgrade opens a follow-up screen after purchase. It is passed the
-                // band that was just bought.
+                // band that was just bought, which the ChangeUpgradeStateTo handlers then write to.
+                selectedIndexToChangeState = itemSelectedForPurchaseNum;
                 OpenChangeUpgradeScreen(itemSelectedForPurchaseNum);
             }
             else
