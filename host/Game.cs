@@ -41,7 +41,7 @@ public class Game
         {
             answer = Execute(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
         }
-        catch (Exception e) when (e is TargetInvocationException || e is ArgumentException || e is FormatException || e is KeyNotFoundException || e is IndexOutOfRangeException || e is InvalidCastException || e is NullReferenceException)
+        catch (Exception e)
         {
             answer = "  error: " + (e.InnerException ?? e).Message + "\n";
         }

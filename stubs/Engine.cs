@@ -21,8 +21,8 @@ namespace UnityEngine
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         static bool launched;
 
-        public static int frame { get; private set; }
-        public static double time => frame * (double)step;
+        static int frame;
+        static double time => frame * (double)step;
 
         /// <summary>Fresh engine state and fresh static fields of the game's assembly, as a new
         /// process has.</summary>
@@ -49,7 +49,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    if (!field.IsLiteral && !field.IsInitOnly && !type.ContainsGenericParameters)
+                    if (!field.IsLiteral && !field.IsInitOnly)
                     {
                         field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
                     }
