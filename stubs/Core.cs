@@ -58,7 +58,10 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             activeSelf = value;
-            Engine.Awaken();
+            if (value)
+            {
+                Engine.Awaken();
+            }
         }
 
         public T GetComponent<T>()
