@@ -88,17 +88,21 @@ public class Game
                 return "";
             case "scroll":
                 object view = Field(words[1]);
-                if (view is ScrollRect scrollRect && scrollRect.horizontal)
+                float position = Number(words[2]);
+                if (view is ScrollRect scrollRect)
                 {
-                    scrollRect.horizontalNormalizedPosition = Number(words[2]);
-                }
-                else if (view is ScrollRect)
-                {
-                    ((ScrollRect)view).verticalNormalizedPosition = Number(words[2]);
+                    if (scrollRect.horizontal)
+                    {
+                        scrollRect.horizontalNormalizedPosition = position;
+                    }
+                    else
+                    {
+                        scrollRect.verticalNormalizedPosition = position;
+                    }
                 }
                 else
                 {
-                    ((Slider)view).normalizedValue = Number(words[2]);
+                    ((Slider)view).normalizedValue = position;
                 }
                 if (Scene.changeHandlers.TryGetValue(words[1], out string handler))
                 {
@@ -128,7 +132,7 @@ public class Game
     void Press(string name, string[] args)
     {
         string[] parts = name.Split('.');
-        MonoBehaviour script = parts.Length > 1 ? Scene.scripts[parts[0]] : manager;
+        MonoBehaviour script = Script(parts);
         MethodInfo method = script.GetType().GetMethods().FirstOrDefault(m => m.Name == parts.Last() && m.GetParameters().Length == args.Length)
             ?? throw new ArgumentException("unknown command " + name);
         ParameterInfo[] parameters = method.GetParameters();
@@ -139,9 +143,15 @@ public class Game
     public object Field(string name)
     {
         string[] parts = name.Split('.');
-        MonoBehaviour script = parts.Length > 1 ? Scene.scripts[parts[0]] : manager;
+        MonoBehaviour script = Script(parts);
         FieldInfo field = script.GetType().GetField(parts.Last(), AnyField) ?? throw new ArgumentException("unknown field " + name);
         return field.GetValue(script);
+    }
+
+    /// <summary>GameManager, or the scene script that a Class.Name begins with.</summary>
+    MonoBehaviour Script(string[] parts)
+    {
+        return parts.Length > 1 ? Scene.scripts[parts[0]] : manager;
     }
 
     /// <summary>A value as a player sees it.</summary>
