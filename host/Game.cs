@@ -115,6 +115,8 @@ public class Game
                 Transform selected = ((GameObject)Field(path[0])).transform;
                 EventSystem.current.SetSelectedGameObject((path.Length > 1 ? Scene.Path(selected, path[1]) : selected).gameObject);
                 return "";
+            case "look":
+                return Look();
             case "show":
                 return $"  {words[1]} = {Describe(Field(words[1]))}\n";
             default:
@@ -152,6 +154,28 @@ public class Game
     MonoBehaviour Script(string[] parts)
     {
         return parts.Length > 1 ? Scene.scripts[parts[0]] : manager;
+    }
+
+    /// <summary>What the screen shows of the field: the bar, and each active hole from the bar down
+    /// to about a screen's height below it, by the name of the innermost thing it shows.</summary>
+    string Look()
+    {
+        const float screenHeight = 20;
+        Vector3 bar = manager.hotObjectHolder.transform.position;
+        var seen = new StringBuilder($"  bar at x {bar.x:0.0}, y {bar.y:0.0}\n");
+        foreach (Transform hole in manager.collectiblesHolder.transform)
+        {
+            if (hole.gameObject.activeSelf && hole.position.y < bar.y + 1 && hole.position.y > bar.y - screenHeight)
+            {
+                Transform shown = hole.GetComponent<HoleScript>().holeAbilityHolder.transform;
+                while (shown.Cast<Transform>().LastOrDefault(child => child.gameObject.activeSelf) is Transform child)
+                {
+                    shown = child;
+                }
+                seen.Append($"  hole at x {hole.position.x:0.0}, y {hole.position.y:0.0}: {shown.gameObject.name}\n");
+            }
+        }
+        return seen.ToString();
     }
 
     /// <summary>A value as a player sees it.</summary>

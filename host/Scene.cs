@@ -30,6 +30,13 @@ public static class Scene
         (0, -94, "Hot"), (-3, -100, "Cold"), (0, -104, "Hot"), (-3, -115, "Mine"), (0, -120, "Coins"),
         (3, -125, "Mine"), (0, -130, "Hot"), (-3, -135, "Mine"), (0, -140, "Coins"), (3, -145, "Mine"),
     };
+    // What each child of a hole's holeAbilityHolder shows, in HoleScript's chosenAbility order;
+    // the hot water glow (0) stays on under hot water, coins, milestones and diamonds.
+    static readonly string[] holeAbilities =
+    {
+        "hot water glow", "hot water", "cold water", "mine", "1 coin", "5 coins", "10 coins", "20 coins", "50 coins",
+        "milestone flag", "slow arrow", "speed arrow", "super slow arrow", "super speed arrow", "diamond",
+    };
     // Each map row's child 0 holds the children that UpdateMap, UpdateMapNews and
     // PurchaseMapUpgrade index; every path is made with all the siblings before it.
     static readonly string[] mapRowPaths = { "0/10", "0/1/4", "0/4/8", "0/5/7", "0/5/2/6", "0/5/3/0", "0/5/5/2", "0/5/6/0", "0/6/7", "0/6/2/2", "0/6/3/0", "0/6/5/2", "0/6/6/0" };
@@ -59,8 +66,11 @@ public static class Scene
         var sound = Script<SoundManager>("SoundManager");
         var googlePlay = Script<GooglePlayCrap>("GooglePlayCrap");
         var data = Script<DataManager>("DataManager");
-        scripts = new MonoBehaviour[] { gm, translator, sound, googlePlay, data }.ToDictionary(script => script.GetType().Name);
+        var purchaser = Script<Purchaser>("Purchaser");
+        scripts = new MonoBehaviour[] { gm, translator, sound, googlePlay, data, purchaser }.ToDictionary(script => script.GetType().Name);
         new GameObject("EventSystem").AddComponent<EventSystem>();
+        // The player settings: the app id that the store page is found by is a placeholder.
+        Application.identifier = "com.example.steelbar";
 
         BuildHotObject(gm);
         gm.collectiblesHolder = Make("collectiblesHolder", null);
@@ -195,7 +205,8 @@ public static class Scene
     }
 
     /// <summary>One hole, hidden until a run lays the pool out: child 0 is the water trigger, then
-    /// the 15 abilities and the miss trigger as wide as the play field.</summary>
+    /// the 15 abilities, named after what each shows, and the miss trigger as wide as the play
+    /// field.</summary>
     static void BuildHole(Transform holder)
     {
         GameObject hole = Make("hole", holder);
@@ -205,10 +216,12 @@ public static class Scene
         script.circleCol = water.AddComponent<CircleCollider2D>();
         script.circleCol.radius = 1f;
         script.holeAbilityHolder = Make("holeAbilityHolder", hole.transform);
-        for (int i = 0; i < 15; i++)
+        foreach (string ability in holeAbilities)
         {
-            Make("ability" + i, script.holeAbilityHolder.transform);
+            Make(ability, script.holeAbilityHolder.transform);
         }
+        // The chest stands in for the flag on some milestones.
+        script.milestoneChestRenderer = Make("chest", script.holeAbilityHolder.transform.GetChild(9)).AddComponent<SpriteRenderer>();
         script.enterTriggerHolder = Make("enterTrigger", hole.transform);
         script.triggerBox = script.enterTriggerHolder.AddComponent<BoxCollider2D>();
         script.triggerBox.size = new Vector2(50f, 2f);

@@ -34,6 +34,55 @@ public partial class GameManager : MonoBehaviour
     }
 
     /// <summary>
+    /// The audio switch in settings and on the welcome screen, whose wave shows while audio is on.
+    /// </summary>
+    public void SwitchAudio()
+    {
+        PlayerPrefs.SetInt("AudioOn", PlayerPrefs.GetInt("AudioOn") == 1 ? 0 : 1);
+        AudioListener.volume = PlayerPrefs.GetInt("AudioOn");
+        welcomeScreenAudioWave.SetActive(PlayerPrefs.GetInt("AudioOn") == 1);
+        UpdateSettingsSliders(false);
+    }
+
+    public void SwitchAds()
+    {
+        PlayerPrefs.SetInt("AdsOn", PlayerPrefs.GetInt("AdsOn") == 1 ? 0 : 1);
+        UpdateSettingsSliders(false);
+    }
+
+    /// <summary>
+    /// The settings' language switches for the languages that Translator has: 1 English and 2
+    /// Finnish.
+    /// </summary>
+    public void SetLanguageInSettings(int number)
+    {
+        languageNumber = number;
+        PlayerPrefs.SetInt("LanguageNumber", languageNumber);
+        Translator.instance.UpdateStaticTexts();
+        UpdateSettingsSliders(false);
+    }
+
+    public void QuitFromExitScreen()
+    {
+        Application.Quit();
+    }
+
+    public void CloseExitScreen()
+    {
+        exitScreenAnimator.SetInteger("State", 0);
+        exitScreen.SetActive(false);
+    }
+
+    /// <summary>
+    /// The rating prompt's rate button: the game's store page, and the prompt closes.
+    /// </summary>
+    public void RateGame()
+    {
+        Application.OpenURL("market://details?id=" + Application.identifier);
+        askForRateScreen.SetActive(false);
+    }
+
+    /// <summary>
     /// The phone's back button: it closes the rating prompt, else it asks to quit, and pressed
     /// again on that question it quits.
     /// </summary>

@@ -65,6 +65,18 @@ public class GooglePlayCrap : MonoBehaviour
         }
     }
 
+    /// <summary>The hiscores button in settings and the game-over screen's leaderboard
+    /// button.</summary>
+    public void ShowLeaderboard()
+    {
+        Social.ShowLeaderboardUI();
+    }
+
+    public void ShowAchievements()
+    {
+        Social.ShowAchievementsUI();
+    }
+
     public void UpdateSettingsLogInText()
     {
         if (Social.localUser.authenticated)

@@ -44,6 +44,7 @@ namespace UnityEngine
             EventSystem.current = null;
             Advertisement.Reset();
             Social.Reset();
+            Purchasing.UnityPurchasing.Reset();
             Application.Reset();
             foreach (Type type in game.GetTypes())
             {

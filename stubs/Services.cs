@@ -69,7 +69,7 @@ namespace UnityEngine.SocialPlatforms
 namespace UnityEngine
 {
     /// <summary>Sign-in succeeds; reported scores and achievement progress of a signed-in player
-    /// are kept in memory.</summary>
+    /// are kept in memory, and showing the leaderboard or achievements prints them.</summary>
     public static class Social
     {
         public static readonly Dictionary<string, long> reportedScores = new Dictionary<string, long>();
@@ -96,6 +96,22 @@ namespace UnityEngine
                 Debug.Log("social: achievement " + achievement + " at " + progress + " %");
             }
             callback(user.authenticated);
+        }
+
+        public static void ShowLeaderboardUI()
+        {
+            foreach (KeyValuePair<string, long> score in reportedScores)
+            {
+                Debug.Log("social: leaderboard " + score.Key + ": " + score.Value);
+            }
+        }
+
+        public static void ShowAchievementsUI()
+        {
+            foreach (KeyValuePair<string, double> achievement in reportedProgress)
+            {
+                Debug.Log("social: achievement " + achievement.Key + ": " + achievement.Value + " %");
+            }
         }
 
         internal static void Reset()

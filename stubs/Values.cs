@@ -163,10 +163,16 @@ namespace UnityEngine
     public static class Application
     {
         public static event Action quitting;
+        public static string identifier;
 
         public static void Quit()
         {
             quitting?.Invoke();
+        }
+
+        public static void OpenURL(string url)
+        {
+            Console.WriteLine("open " + url);
         }
 
         internal static void Reset()

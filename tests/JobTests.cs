@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -227,6 +228,8 @@ public class JobTests
         Assert.Equal(0f, game.manager.hotObjectHolder.transform.position.y);
         Assert.True(game.Shown("askForRateScreen"));
         Assert.Equal("WOULD YOU LIKE TO RATE THE GAME ON THE PLAY STORE?", game.Text("askForRateMessage"));
+        game.manager.RateGame();
+        Assert.False(game.Shown("askForRateScreen"));
     }
 
     [Fact]
@@ -269,6 +272,32 @@ public class JobTests
         Assert.True(game.Shown("purchaseScreenDisablesAdsTextObject"));
         Assert.Equal(Translator.instance.UnlimitedYellows(), game.Text("purchaseScreenHeaderText"));
         Assert.Equal("unlimitedWealthSprite", game.Get<Image>("purchaseScreenItemImage").sprite.name);
+    }
+
+    [Fact]
+    public void InAppItemsShowTheStorePriceAndOnlyAPaidAnswerGrantsThem()
+    {
+        Game game = Play.Returning();
+        game.manager.OpenCloseStoreScreen();
+        game.manager.StoreTab5();
+        Assert.Equal("2.99", game.Text("iaptabDoubleCoinsPriceText"));
+        game.manager.ClickPurchaseDoubleCoins();
+        game.Do("Purchaser.BuyIapItem");
+        Engine.Run(0.6f);
+        Assert.False(PlayerPrefs.HasKey("hasPurchasedDoubleCoins"));
+        Assert.False(GameManager.doubleCoinsActivated);
+        Assert.True(game.Shown("purchaseScreen"));
+
+        UnityPurchasing.paid = true;
+        game.Do("Purchaser.BuyIapItem");
+        Engine.Run(0.6f);
+        Assert.Equal(1, PlayerPrefs.GetInt("hasPurchasedDoubleCoins"));
+        Assert.True(PlayerPrefs.HasKey("PurchasedSomething"));
+        Assert.Equal(0, PlayerPrefs.GetInt("AdsOn"));
+        Assert.True(GameManager.doubleCoinsActivated);
+        Assert.True(game.Shown("doubleCoinsIndicator"));
+        Assert.True(game.Shown("iapTabDoubleCoinsCheckmark"));
+        Assert.False(game.Shown("purchaseScreen"));
     }
 
     [Fact]
@@ -338,6 +367,17 @@ public class JobTests
         Assert.Equal(1, game.State("settingsAdsOnAnimator"));
         Assert.Equal(0, game.State("settingsAudioOnAnimator"));
         Assert.Equal("KIRJAUTUNUT", game.Text("GooglePlayCrap.logInText"));
+
+        game.manager.SwitchAudio();
+        game.manager.SwitchAds();
+        game.manager.SetLanguageInSettings(1);
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.Equal(1, game.State("settingsAudioOnAnimator"));
+        Assert.Equal(0, PlayerPrefs.GetInt("AdsOn"));
+        Assert.Equal(0, game.State("settingsAdsOnAnimator"));
+        Assert.Equal(1, PlayerPrefs.GetInt("LanguageNumber"));
+        Assert.Equal("SETTINGS", game.Text("Translator.settingsText"));
+        Assert.Equal(1, game.State("settingsEnglishAnimator"));
         game.manager.OpenCloseSettingsScreen();
         Assert.False(game.Shown("settingsScreen"));
     }
@@ -380,6 +420,14 @@ public class JobTests
 
         game.Do("press Escape");
         Assert.True(game.Shown("exitScreen"));
+        game.manager.CloseExitScreen();
+        Assert.False(game.Shown("exitScreen"));
+        game.Do("press Escape");
+        game.manager.QuitFromExitScreen();
+        Assert.True(game.quit);
+
+        game = Play.Relaunch();
+        game.Do("press Escape");
         Assert.False(game.quit);
         game.Do("press Escape");
         Assert.True(game.quit);
