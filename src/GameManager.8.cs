@@ -38,9 +38,10 @@ public partial class GameManager : MonoBehaviour
     /// </summary>
     public void SwitchAudio()
     {
-        PlayerPrefs.SetInt("AudioOn", PlayerPrefs.GetInt("AudioOn") == 1 ? 0 : 1);
-        AudioListener.volume = PlayerPrefs.GetInt("AudioOn");
-        welcomeScreenAudioWave.SetActive(PlayerPrefs.GetInt("AudioOn") == 1);
+        int audioOn = PlayerPrefs.GetInt("AudioOn") == 1 ? 0 : 1;
+        PlayerPrefs.SetInt("AudioOn", audioOn);
+        AudioListener.volume = audioOn;
+        welcomeScreenAudioWave.SetActive(audioOn == 1);
         UpdateSettingsSliders(false);
     }
 
