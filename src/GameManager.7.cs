@@ -44,8 +44,7 @@ public partial class GameManager : MonoBehaviour
         int finishedGameLevel = 0;
 
         // This counts down once per non-header row. A hidden header gives one step back. When the
-        // count reaches 0 on a future level, that row shows the event marker and the count
-        // restarts at 10.
+        // count reaches 0 it restarts at 10, and on a future level that row shows the event marker.
         int specialEventAdder = 6;
 
         foreach (Transform level in holder.transform)
@@ -281,6 +280,13 @@ public partial class GameManager : MonoBehaviour
                                 level.GetChild(0).GetChild(2).gameObject.SetActive(true);
                             }
                         }
+                    }
+
+                    // A count that reaches 0 on a passed, current or header row restarts there
+                    // without a marker.
+                    if (specialEventAdder == 0)
+                    {
+                        specialEventAdder = 10;
                     }
                 }
 

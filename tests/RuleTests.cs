@@ -119,6 +119,7 @@ public class RuleTests
         game.manager.StoreTab4();
         Transform rows = game.manager.upgradeMapListHolder.transform;
         Assert.Equal("DEEP ICE", Scene.Path(rows, "11/0/9").GetComponent<Text>().text);
+        Assert.True(Scene.Path(rows, "16/0/10").gameObject.activeSelf);
 
         game.Do("select upgradeMapListHolder/14/0/5/6");
         game.manager.PurchaseMapUpgrade(0);
