@@ -463,14 +463,15 @@ public partial class GameManager : MonoBehaviour
 					}
 				}
 				// Each steel bar unlock requirement crossed queues that bar. Its position in
-				// steelbarRequirements is the extra info. If two entries hold the same value,
-				// IndexOf returns the first index for both.
+				// steelbarRequirements is the extra info.
+				int steelbarIndex = 0;
 				foreach (Integer value in steelbarRequirements) {
 					if (oldHiscore < (value) && hiscore >= (value)) {
 						rewardIdentifierList.Add ("Steelbar");
 						rewardAmountsList.Add (0);
-						rewardExtraInfoList.Add (steelbarRequirements.IndexOf (value));
+						rewardExtraInfoList.Add (steelbarIndex);
 					}
+					steelbarIndex++;
 				}
 				if (oldHiscore < (requirementToUpgrade3) && hiscore >= (requirementToUpgrade3)) {
 					rewardIdentifierList.Add ("ColdUpgrade");

@@ -232,7 +232,7 @@ public partial class GameManager : MonoBehaviour {
 			if (!checkedY10thisgame) {
 				if (objectYpos <= -10) {
 					booster2HintHolder.SetActive (false);
-					checkedY10thisgame = false;
+					checkedY10thisgame = true;
 
 					visionBoosterHolderAnimator.SetInteger ("State", 0);
 					shieldBoosterHolderAnimator.SetInteger ("State", 0);
@@ -808,7 +808,7 @@ public partial class GameManager : MonoBehaviour {
 			StartCoroutine (DiamondsUpdateDelay (amount));
 		} else {
 			specialCurrencyAmountText.text = amount + string.Empty;
-			SoundManager.instance.CoinCollectFunction ();
+			SoundManager.instance.DiamondCollectFunction ();
 		}
 	}
 

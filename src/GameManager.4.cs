@@ -195,12 +195,13 @@ public partial class GameManager : MonoBehaviour
 		// GetInt gives 0 when no hiscore is saved, which still marks bars with a requirement of 0
 		// or less.
 		int hiscore = PlayerPrefs.GetInt ("Hiscore");
+		int index = 0;
 		foreach (int requirement in steelbarRequirements) {
 			if (hiscore >= requirement) {
-				// IndexOf returns the first match, so with duplicate requirements only the first
-				// of those bars gets marked. Bars are only ever marked, never unmarked.
-				WriteSaveString (false, "b", steelbarRequirements.IndexOf (requirement), "steelbarOwnage");
+				// Bars are only ever marked, never unmarked.
+				WriteSaveString (false, "b", index, "steelbarOwnage");
 			}
+			index++;
 		}
 	}
 
