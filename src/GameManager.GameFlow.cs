@@ -340,8 +340,8 @@ public partial class GameManager : MonoBehaviour
 
 	public void TutorialHitMine ()
 	{
-		if (!shownTutorialHitMIne) {
-			shownTutorialHitMIne = true;
+		if (!shownTutorialHitMine) {
+			shownTutorialHitMine = true;
 			SoundManager.instance.CurtainFunction ();
 			gamePaused = true;
 			tutorialScreen.SetActive (true);

@@ -294,31 +294,30 @@ public partial class GameManager : MonoBehaviour
                 // four upgrade strings must hold a character at every levelIndex reached.
                 if (levelIndex > 0)
                 {
-                int adder1 = PlayerPrefs.GetInt("Hiscore");
-                int adder2 = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesMines")[levelIndex].ToString());
-                int adder3 = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesSpeed")[levelIndex].ToString());
-                int adder4 = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesHot")[levelIndex].ToString());
-                int adder5 = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesCold")[levelIndex].ToString());
+                int minesState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesMines")[levelIndex].ToString());
+                int speedState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesSpeed")[levelIndex].ToString());
+                int hotState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesHot")[levelIndex].ToString());
+                int coldState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesCold")[levelIndex].ToString());
                 // For siblings 1 to 10 this is 0, so the first layer's light background gets black
                 // price text. Later layers get white.
-                int backgrondColorIndex = levelIndex / 11;
+                int backgroundColorIndex = levelIndex / 11;
 
                 //Cold upgrade (upgrade 3)
-                if (adder1 >= requirementToUpgrade3)
+                if (highScore >= requirementToUpgrade3)
                 {
                     level.GetChild(0).GetChild(6).GetChild(5).GetChild(0).gameObject.SetActive(true);
                     level.GetChild(0).GetChild(6).GetChild(5).GetChild(1).gameObject.SetActive(false);
 
                     // A value of 0 means not bought and shows the price button. A value of 1 means
                     // bought. Any other value leaves both objects as they were.
-                    if (adder5 == 0)
+                    if (coldState == 0)
                     {
                         level.GetChild(0).GetChild(6).GetChild(7).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(6).GetChild(6).gameObject.SetActive(true);
                         // Prices grow linearly with the level. At level 12, cold costs 600, hot
                         // 24, no-mines 120 and speed 12.
                         level.GetChild(0).GetChild(6).GetChild(6).GetChild(0).GetComponent<Text>().text = (levelIndex * 50) + "";
-                        if (backgrondColorIndex == 0)
+                        if (backgroundColorIndex == 0)
                         {
                             level.GetChild(0).GetChild(6).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.black;
                         }
@@ -327,7 +326,7 @@ public partial class GameManager : MonoBehaviour
                             level.GetChild(0).GetChild(6).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.white;
                         }
                     }
-                    else if (adder5 == 1) //Bought cold upgrade
+                    else if (coldState == 1) //Bought cold upgrade
                     {
                         level.GetChild(0).GetChild(6).GetChild(7).gameObject.SetActive(true);
                         level.GetChild(0).GetChild(6).GetChild(6).gameObject.SetActive(false);
@@ -341,17 +340,17 @@ public partial class GameManager : MonoBehaviour
                 }
 
                 //Hot upgrade (upgrade 4)
-                if (adder1 >= requirementToUpgrade4)
+                if (highScore >= requirementToUpgrade4)
                 {
                     level.GetChild(0).GetChild(6).GetChild(2).GetChild(0).gameObject.SetActive(true);
                     level.GetChild(0).GetChild(6).GetChild(2).GetChild(1).gameObject.SetActive(false);
 
-                    if (adder4 == 0)
+                    if (hotState == 0)
                     {
                         level.GetChild(0).GetChild(6).GetChild(4).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(6).GetChild(3).gameObject.SetActive(true);
                         level.GetChild(0).GetChild(6).GetChild(3).GetChild(0).GetComponent<Text>().text = (levelIndex * 2) + "";
-                        if (backgrondColorIndex == 0)
+                        if (backgroundColorIndex == 0)
                         {
                             level.GetChild(0).GetChild(6).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.black;
                         }
@@ -360,7 +359,7 @@ public partial class GameManager : MonoBehaviour
                             level.GetChild(0).GetChild(6).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.white;
                         }
                     }
-                    else if (adder4 == 1) //Bought hot upgrade
+                    else if (hotState == 1) //Bought hot upgrade
                     {
                         level.GetChild(0).GetChild(6).GetChild(4).gameObject.SetActive(true);
                         level.GetChild(0).GetChild(6).GetChild(3).gameObject.SetActive(false);
@@ -374,12 +373,12 @@ public partial class GameManager : MonoBehaviour
                 }
 
                 //No mines upgrade (upgrade 1)
-                if (adder2 == 0)
+                if (minesState == 0)
                 {
                     level.GetChild(0).GetChild(5).GetChild(7).gameObject.SetActive(false);
                     level.GetChild(0).GetChild(5).GetChild(6).gameObject.SetActive(true);
                     level.GetChild(0).GetChild(5).GetChild(6).GetChild(0).GetComponent<Text>().text = (levelIndex * 10) + "";
-                    if (backgrondColorIndex == 0)
+                    if (backgroundColorIndex == 0)
                     {
                         level.GetChild(0).GetChild(5).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.black;
                     }
@@ -388,26 +387,26 @@ public partial class GameManager : MonoBehaviour
                         level.GetChild(0).GetChild(5).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.white;
                     }
                 }
-                else if (adder2 == 1) //Bought no mines upgrade
+                else if (minesState == 1) //Bought no mines upgrade
                 {
                     level.GetChild(0).GetChild(5).GetChild(7).gameObject.SetActive(true);
                     level.GetChild(0).GetChild(5).GetChild(6).gameObject.SetActive(false);
                 }
 
                 //Speed upgrade (upgrade 2)
-                if (adder1 >= requirementToUpgrade2)
+                if (highScore >= requirementToUpgrade2)
                 {
                     level.GetChild(0).GetChild(5).GetChild(2).GetChild(5).gameObject.SetActive(false);
 
                     // Speed is stored as a level from 0 to 5. Level 0 and level 2 show the same
                     // indicator, and levels 1 and 3 to 5 each switch on the matching indicator.
-                    if (adder3 == 0)
+                    if (speedState == 0)
                     {
                         level.GetChild(0).GetChild(5).GetChild(3).gameObject.SetActive(true);
                         level.GetChild(0).GetChild(5).GetChild(4).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(5).gameObject.SetActive(true);
                         level.GetChild(0).GetChild(5).GetChild(3).GetChild(0).GetComponent<Text>().text = levelIndex + "";
-                        if (backgrondColorIndex == 0)
+                        if (backgroundColorIndex == 0)
                         {
                             level.GetChild(0).GetChild(5).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.black;
                         }
@@ -416,20 +415,20 @@ public partial class GameManager : MonoBehaviour
                             level.GetChild(0).GetChild(5).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.white;
                         }
                     }
-                    else if (adder3 > 0) //Bought speed upgrade
+                    else if (speedState > 0) //Bought speed upgrade
                     {
                         level.GetChild(0).GetChild(5).GetChild(4).gameObject.SetActive(true);
                         level.GetChild(0).GetChild(5).GetChild(3).gameObject.SetActive(false);
                     }
                     // The indicators are set only for values 0 to 5. Higher values leave the
                     // indicators unchanged.
-                    if (adder3 == 0)
+                    if (speedState == 0)
                     {
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(true);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
                     }
-                    if (adder3 == 1)
+                    if (speedState == 1)
                     {
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(true);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
@@ -437,7 +436,7 @@ public partial class GameManager : MonoBehaviour
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
                     }
-                    if (adder3 == 2)
+                    if (speedState == 2)
                     {
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(true);
@@ -445,7 +444,7 @@ public partial class GameManager : MonoBehaviour
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
                     }
-                    if (adder3 == 3)
+                    if (speedState == 3)
                     {
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
@@ -453,7 +452,7 @@ public partial class GameManager : MonoBehaviour
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
                     }
-                    if (adder3 == 4)
+                    if (speedState == 4)
                     {
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
@@ -461,7 +460,7 @@ public partial class GameManager : MonoBehaviour
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(true);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
                     }
-                    if (adder3 == 5)
+                    if (speedState == 5)
                     {
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
@@ -509,10 +508,10 @@ public partial class GameManager : MonoBehaviour
             // and 0.7 after 0.33 s, because vertical normalized position 1 is the top of a
             // ScrollRect.
             mapScrollRect.verticalNormalizedPosition = smallerValue / totalHeight;
-            float lol = 1 - (smallerValue / totalHeight);
+            float scrollPosition = 1 - (smallerValue / totalHeight);
             // The delayed value wins, so whoever changes the timing or the formula must keep both
             // in step.
-            StartCoroutine(Wtf(lol));
+            StartCoroutine(ScrollMapAfterDelay(scrollPosition));
         }
     }
 
@@ -585,10 +584,10 @@ public partial class GameManager : MonoBehaviour
     /// This waits 0.33 s before applying the final scroll position, so it overrides the position
     /// that UpdateMap set.
     /// </summary>
-    IEnumerator Wtf(float lol)
+    IEnumerator ScrollMapAfterDelay(float scrollPosition)
     {
         yield return new WaitForSeconds(0.33f);
-        mapScrollRect.verticalNormalizedPosition = lol;
+        mapScrollRect.verticalNormalizedPosition = scrollPosition;
     }
 
     /// <summary>

@@ -22,8 +22,8 @@ public partial class GameManager : MonoBehaviour {
 				collectibleYposition = -25;
 			}
 			// The first hole placed in a run always counts as first of its layer.
-			firstHoleOfTheLayeri = true;
-			nextHoleIsFirstOfTheLayeri = false;
+			firstHoleOfTheLayer = true;
+			nextHoleIsFirstOfTheLayer = false;
 			foreach (Transform child in collectiblesHolder.transform) {
 				if (!child.gameObject.activeInHierarchy) {
 					child.gameObject.SetActive (true);
@@ -42,9 +42,9 @@ public partial class GameManager : MonoBehaviour {
 				
 					// The flag is only passed on at the next spawn, so the hole after the snapped
 					// one, not the snapped one itself, is marked first of its layer.
-					if (nextHoleIsFirstOfTheLayeri) {
-						nextHoleIsFirstOfTheLayeri = false;
-						firstHoleOfTheLayeri = true;
+					if (nextHoleIsFirstOfTheLayer) {
+						nextHoleIsFirstOfTheLayer = false;
+						firstHoleOfTheLayer = true;
 					}
 					// Snaps a hole that falls within 5 units of a multiple of 100 onto that depth
 					// and gives it the height reward: y = -97 lies in [-105, -95], so it moves to
@@ -53,12 +53,12 @@ public partial class GameManager : MonoBehaviour {
 						collectibleYposition = -hundreds;
 						gainFromHeight = hundreds;
 						hundreds += 100;
-						nextHoleIsFirstOfTheLayeri = true;
+						nextHoleIsFirstOfTheLayer = true;
 					}
 				
 					child.position = new Vector2 (Random.Range (-2.5f, 2.5f), collectibleYposition);
-					child.GetComponent<HoleScript> ().ResetHole (gainFromHeight, firstHoleOfTheLayeri, "Empty");
-					firstHoleOfTheLayeri = false;
+					child.GetComponent<HoleScript> ().ResetHole (gainFromHeight, firstHoleOfTheLayer, "Empty");
+					firstHoleOfTheLayer = false;
 				}
 
 			}
@@ -77,21 +77,21 @@ public partial class GameManager : MonoBehaviour {
 			collectibleYposition -= Random.Range (min, max);
 			int gainFromHeight = 0;
 
-			if (nextHoleIsFirstOfTheLayeri) {
-				nextHoleIsFirstOfTheLayeri = false;
-				firstHoleOfTheLayeri = true;
+			if (nextHoleIsFirstOfTheLayer) {
+				nextHoleIsFirstOfTheLayer = false;
+				firstHoleOfTheLayer = true;
 			}
 
 			if (collectibleYposition <= -(hundreds - 5) && collectibleYposition >= -(hundreds + 5)) {
 				collectibleYposition = -hundreds;
 				gainFromHeight = hundreds;
 				hundreds += 100;
-				nextHoleIsFirstOfTheLayeri = true;
+				nextHoleIsFirstOfTheLayer = true;
 			}
 
 			newChild.position = new Vector2 (Random.Range (-2.5f, 2.5f), collectibleYposition);
-			newChild.GetComponent<HoleScript> ().ResetHole (gainFromHeight, firstHoleOfTheLayeri, "Empty");
-			firstHoleOfTheLayeri = false;
+			newChild.GetComponent<HoleScript> ().ResetHole (gainFromHeight, firstHoleOfTheLayer, "Empty");
+			firstHoleOfTheLayer = false;
 		}
 	}
 
@@ -103,7 +103,7 @@ public partial class GameManager : MonoBehaviour {
 			// at least as many entries as the holder has children.
 			child.transform.position = tutorialWaterPocketPositions[index];
 			child.gameObject.SetActive (true);
-			child.GetComponent<HoleScript> ().ResetHole (0, firstHoleOfTheLayeri, tutorialWaterPocketIdentifiers [index]);
+			child.GetComponent<HoleScript> ().ResetHole (0, firstHoleOfTheLayer, tutorialWaterPocketIdentifiers [index]);
 		}
 	}
 
@@ -554,33 +554,33 @@ public partial class GameManager : MonoBehaviour {
 	{
 		currentlyAddingMoneyVisually = true;
 		yield return new WaitForSeconds (xTime);
-		int midValue = 0;
+		int step = 0;
 
 		// The step size comes from what is left to show. For +250 that is three steps of 55 and
 		// then seventeen of 5. Under 10 the step is 1.
 		if (Mathf.Abs (amountToAddMoneySecond) > 100000) {
-			midValue = 55555;
+			step = 55555;
 		} else if (Mathf.Abs (amountToAddMoneySecond) > 10000) {
-			midValue = 5555;
+			step = 5555;
 		} else if (Mathf.Abs (amountToAddMoneySecond) > 1000) {
-			midValue = 555;
+			step = 555;
 		} else if (Mathf.Abs (amountToAddMoneySecond) > 100) {
-			midValue = 55;
+			step = 55;
 		} else if (Mathf.Abs (amountToAddMoneySecond) >= 10) {
-			midValue = 5;
+			step = 5;
 		}
 		if (Mathf.Abs (amountToAddMoneySecond) < 10) {
-			midValue = 1;
+			step = 1;
 		}
 
 
 		if (addingMoney) {
-			amountToAddMoneySecond -= midValue;
-			amountOfMoneyChanging += midValue;
+			amountToAddMoneySecond -= step;
+			amountOfMoneyChanging += step;
 		} else {
 
-			amountToAddMoneySecond += midValue;
-			amountOfMoneyChanging -= midValue;
+			amountToAddMoneySecond += step;
+			amountOfMoneyChanging -= step;
 
 		}
 
@@ -594,7 +594,7 @@ public partial class GameManager : MonoBehaviour {
 				// The original amount and the step are both divisors. Adding 250 in steps of 55
 				// waits about 0.00004 s, which is under one frame, so the counter advances roughly
 				// once per frame.
-				float desiredTime = Mathf.Abs (0.5f / amountToAddMoney / midValue);
+				float desiredTime = Mathf.Abs (0.5f / amountToAddMoney / step);
 				StartCoroutine ("MoneyWaitForX", desiredTime);
 			} else {
 				UpdateMoney (currency, true, false);
@@ -605,7 +605,7 @@ public partial class GameManager : MonoBehaviour {
 		else {
 			if (amountOfMoneyChanging > currency) {
 				UpdateMoney (amountOfMoneyChanging, false, true);
-				float desiredTime = Mathf.Abs (0.5f / amountToAddMoney / midValue);
+				float desiredTime = Mathf.Abs (0.5f / amountToAddMoney / step);
 				StartCoroutine ("MoneyWaitForX", desiredTime);
 			} else {
 				UpdateMoney (currency, false, true);
@@ -688,31 +688,31 @@ public partial class GameManager : MonoBehaviour {
 	{
 		currentlyAddingDiamondsVisually = true;
 		yield return new WaitForSeconds (xTime);
-		int midValue = 0;
+		int step = 0;
 
 		if (Mathf.Abs (amountToAddDiamondsSecond) > 100000) {
-			midValue = 55555;
+			step = 55555;
 		} else if (Mathf.Abs (amountToAddDiamondsSecond) > 10000) {
-			midValue = 5555;
+			step = 5555;
 		} else if (Mathf.Abs (amountToAddDiamondsSecond) > 1000) {
-			midValue = 555;
+			step = 555;
 		} else if (Mathf.Abs (amountToAddDiamondsSecond) > 100) {
-			midValue = 55;
+			step = 55;
 		} else if (Mathf.Abs (amountToAddDiamondsSecond) >= 10) {
-			midValue = 5;
+			step = 5;
 		}
 		if (Mathf.Abs (amountToAddDiamondsSecond) < 10) {
-			midValue = 1;
+			step = 1;
 		}
 
 
 		if (addingDiamonds) {
-			amountToAddDiamondsSecond -= midValue;
-			amountOfDiamondsChanging += midValue;
+			amountToAddDiamondsSecond -= step;
+			amountOfDiamondsChanging += step;
 		} else {
 
-			amountToAddDiamondsSecond += midValue;
-			amountOfDiamondsChanging -= midValue;
+			amountToAddDiamondsSecond += step;
+			amountOfDiamondsChanging -= step;
 
 		}
 
@@ -721,7 +721,7 @@ public partial class GameManager : MonoBehaviour {
 		if (addingDiamonds) {
 			if (amountOfDiamondsChanging < specialCurrency) {
 				UpdateDiamonds (amountOfDiamondsChanging, true, false);
-				float desiredTime = Mathf.Abs (0.5f / amountToAddDiamonds / midValue);
+				float desiredTime = Mathf.Abs (0.5f / amountToAddDiamonds / step);
 				StartCoroutine ("DiamondsWaitForX", desiredTime);
 			} else {
 				UpdateDiamonds (specialCurrency, true, false);
@@ -732,7 +732,7 @@ public partial class GameManager : MonoBehaviour {
 		else {
 			if (amountOfDiamondsChanging > specialCurrency) {
 				UpdateDiamonds (amountOfDiamondsChanging, false, true);
-				float desiredTime = Mathf.Abs (0.5f / amountToAddDiamonds / midValue);
+				float desiredTime = Mathf.Abs (0.5f / amountToAddDiamonds / step);
 				StartCoroutine ("DiamondsWaitForX", desiredTime);
 			} else {
 				UpdateDiamonds (specialCurrency, false, true);

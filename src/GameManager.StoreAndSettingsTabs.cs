@@ -440,11 +440,11 @@ public partial class GameManager : MonoBehaviour {
 		if (type == 0) {
 			// The tapped button sits three levels below the row object; that row's position among
 			// its siblings picks the map area.
-			GameObject goo = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
+			GameObject row = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
 			// Mine removal has no high-score gate, so its "new" marker clears on any tap.
 			removeMinesIsNew = false;
 			UpdateMapNews ();
-			int index = goo.transform.GetSiblingIndex ();
+			int index = row.transform.GetSiblingIndex ();
 			// Subtract one for every full group of 11 siblings before this row, so the result
 			// indexes the saved upgrade string, e.g. sibling 12 gives 12 - 1 = 11 and sibling 23
 			// gives 23 - 2 = 21. Keep this in step with the row layout, or taps read and write the
@@ -463,8 +463,8 @@ public partial class GameManager : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("Hiscore") >= requirementToUpgrade2) {
 				speedIsNew = false;
 				UpdateMapNews ();
-				GameObject goo = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
-				int index = goo.transform.GetSiblingIndex ();
+				GameObject row = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
+				int index = row.transform.GetSiblingIndex ();
 				index -= index / 11; 
 
 				// A letter value of 0 means the speed upgrade was never bought. Any other value is
@@ -490,8 +490,8 @@ public partial class GameManager : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("Hiscore") >= requirementToUpgrade3) {
 				coldUpgradeIsNew = false;
 				UpdateMapNews ();
-				GameObject goo = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
-				int index = goo.transform.GetSiblingIndex ();
+				GameObject row = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
+				int index = row.transform.GetSiblingIndex ();
 				index -= index / 11; 
 				if (PlayerPrefs.GetString ("mapUpgradesCold") [index] == char.Parse ("a")) {
 					OpenPurchaseScreen ("ColdUpgrade", index);
@@ -505,8 +505,8 @@ public partial class GameManager : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("Hiscore") >= requirementToUpgrade4) {
 				hotUpgradeIsNew = false;
 				UpdateMapNews ();
-				GameObject goo = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
-				int index = goo.transform.GetSiblingIndex ();
+				GameObject row = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
+				int index = row.transform.GetSiblingIndex ();
 				index -= index / 11; 
 				if (PlayerPrefs.GetString ("mapUpgradesHot") [index] == char.Parse ("a")) {
 					OpenPurchaseScreen ("HotUpgrade", index);

@@ -311,7 +311,7 @@ public partial class GameManager : MonoBehaviour
     public List<string> tutorialWaterPocketIdentifiers;
     private bool shownTutorialMissedHot;
     private bool shownTutorialHitCold;
-    private bool shownTutorialHitMIne;
+    private bool shownTutorialHitMine;
 
     private int lastScore;
     private int gamesSinceAd;
@@ -321,8 +321,8 @@ public partial class GameManager : MonoBehaviour
     public GameObject collectiblesHolder;
     float collectibleYposition;
     public static int holesInteractedWithThisGame;
-    bool firstHoleOfTheLayeri;
-    bool nextHoleIsFirstOfTheLayeri;
+    bool firstHoleOfTheLayer;
+    bool nextHoleIsFirstOfTheLayer;
     public GameObject background1;
     public GameObject background2;
     public GameObject background3;
@@ -807,13 +807,13 @@ public partial class GameManager : MonoBehaviour
 
         // Price labels come from the fixed booster prices, 25 for booster 1 and 100 for booster 2,
         // converted to text.
-        foreach (Text son in booster1priceTexts)
+        foreach (Text priceText in booster1priceTexts)
         {
-            son.text = booster1price + "";
+            priceText.text = booster1price + "";
         }
-        foreach (Text son in booster2priceTexts)
+        foreach (Text priceText in booster2priceTexts)
         {
-            son.text = booster2price + "";
+            priceText.text = booster2price + "";
         }
 
         // State 1 shows the chest holder. A first-run player gets it set back to 0 in the tutorial

@@ -352,7 +352,7 @@ public class HoleScript : MonoBehaviour {
 
         
         errorFlashAnimator.SetInteger("State", 0);
-        string tempHoleType = "Normal";
+        string holeSize = "Normal";
         // Every renderer, tag and child is first put back to its default so nothing carries over
         // from the hole's last use.
         transform.GetChild(0).gameObject.tag = "Water";
@@ -389,20 +389,20 @@ public class HoleScript : MonoBehaviour {
         // The roll range grows by 2 per layer, e.g. 0..84 at layer 0 and 0..124 at layer 20.
         // Values of 74 and up are mines, so mines get more common with depth.
         rand1 = UnityEngine.Random.Range(0, (85+(yValue*2)));
-        int CheckFlagColor = 0;
-        int lowGravity = 0;
+        int minesState = 0;
+        int speedState = 0;
         int coldProtection = 0;
         int hotResistance = 0;
         // The upgrade strings are read at yValue + 1, one letter per layer, so layers 49 and
         // deeper keep every upgrade at 0.
         if (yValue < 49)
         {
-            CheckFlagColor = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesMines")[yValue+1]).ToString());
-            lowGravity = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesSpeed")[yValue + 1]).ToString());
+            minesState = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesMines")[yValue+1]).ToString());
+            speedState = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesSpeed")[yValue + 1]).ToString());
             coldProtection = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesCold")[yValue + 1]).ToString());
             hotResistance = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesHot")[yValue + 1]).ToString());
         }
-        flagColor = CheckFlagColor;
+        flagColor = minesState;
         // The override values sit inside the ranges below: 0 gives hot, 50 cold, 65 coins and 75 a
         // mine.
         if(overrideTutorial == "Hot")
@@ -425,11 +425,11 @@ public class HoleScript : MonoBehaviour {
         if(milestone > 0)
         {
             chosenAbility = 9;
-            if (CheckFlagColor == 0)
+            if (minesState == 0)
             {
                 flagRenderer.sprite = GameManager.instance.redFlag;
             }
-            else if(CheckFlagColor == 1)
+            else if(minesState == 1)
             {
                 flagRenderer.sprite = GameManager.instance.greenFlag;
             }
@@ -444,11 +444,11 @@ public class HoleScript : MonoBehaviour {
             }
             if (hotResistance == 1)
             {
-                tempHoleType = "Big";
+                holeSize = "Big";
             }
             else
             {
-                tempHoleType = "Normal";
+                holeSize = "Normal";
             }
         }
         else if (yValue != GameManager.bonusLayer)
@@ -460,11 +460,11 @@ public class HoleScript : MonoBehaviour {
                 transform.GetChild(0).gameObject.tag = "HotWater";
                 if (hotResistance == 1)
                 {
-                    tempHoleType = "Big";
+                    holeSize = "Big";
                 }
                 else
                 {
-                    tempHoleType = "Normal";
+                    holeSize = "Normal";
                 }
             }
             else if (rand1 >= 41 && rand1 <= 60)
@@ -476,11 +476,11 @@ public class HoleScript : MonoBehaviour {
 
                 if (coldProtection == 1)
                 {
-                    tempHoleType = "Small";
+                    holeSize = "Small";
                 }
                 else
                 {
-                    tempHoleType = "Normal";
+                    holeSize = "Normal";
                 }
             }
             else if (rand1 >= 61 && rand1 <= 73)
@@ -520,18 +520,18 @@ public class HoleScript : MonoBehaviour {
                 }
                 if (hotResistance == 1)
                 {
-                    tempHoleType = "Big";
+                    holeSize = "Big";
                 }
                 else
                 {
-                    tempHoleType = "Normal";
+                    holeSize = "Normal";
                 }
             }
             else if (rand1 >= 74)
             {
                 // A mines value of 0 places a mine. Any other value rerolls within 0..74, which
                 // has no mine range.
-                if(CheckFlagColor == 0)
+                if(minesState == 0)
                 {
                     circleCol.radius = 0.8f;
                     chosenAbility = 3;
@@ -540,7 +540,7 @@ public class HoleScript : MonoBehaviour {
                     hotWaterParticles.enableEmission = false;
                     holeAbilityHolder.transform.GetChild(0).gameObject.SetActive(false);
                     transform.GetChild(0).gameObject.tag = "BombWater";
-                    tempHoleType = "Normal";
+                    holeSize = "Normal";
                 }
                 else
                 {
@@ -551,11 +551,11 @@ public class HoleScript : MonoBehaviour {
                         transform.GetChild(0).gameObject.tag = "HotWater";
                         if (hotResistance == 1)
                         {
-                            tempHoleType = "Big";
+                            holeSize = "Big";
                         }
                         else
                         {
-                            tempHoleType = "Normal";
+                            holeSize = "Normal";
                         }
                     }
                     else if (rand1 >= 41 && rand1 <= 50)
@@ -567,11 +567,11 @@ public class HoleScript : MonoBehaviour {
 
                         if (coldProtection == 1)
                         {
-                            tempHoleType = "Small";
+                            holeSize = "Small";
                         }
                         else
                         {
-                            tempHoleType = "Normal";
+                            holeSize = "Normal";
                         }
                     }
                     else if (rand1 >= 51)
@@ -604,11 +604,11 @@ public class HoleScript : MonoBehaviour {
                         }
                         if (hotResistance == 1)
                         {
-                            tempHoleType = "Big";
+                            holeSize = "Big";
                         }
                         else
                         {
-                            tempHoleType = "Normal";
+                            holeSize = "Normal";
                         }
                     }
                 }
@@ -646,18 +646,18 @@ public class HoleScript : MonoBehaviour {
             }
             if (hotResistance == 1)
             {
-                tempHoleType = "Big";
+                holeSize = "Big";
             }
             else
             {
-                tempHoleType = "Normal";
+                holeSize = "Normal";
             }
         }
         // The first hole of a layer follows the speed upgrade. A value of 0 or 1 forces hot water
         // and undoes any mine setup; 2 to 5 pick one of the speed holes.
         if (firstHoleOfLayer)
         {
-            if(lowGravity <= 1)
+            if(speedState <= 1)
             {
                 chosenAbility = 1;
                 waterSprite.enabled = true;
@@ -668,53 +668,53 @@ public class HoleScript : MonoBehaviour {
                 transform.GetChild(0).gameObject.tag = "HotWater";
                 if (hotResistance == 1)
                 {
-                    tempHoleType = "Big";
+                    holeSize = "Big";
                 }
                 else
                 {
-                    tempHoleType = "Normal";
+                    holeSize = "Normal";
                 }
             }
-            if(lowGravity == 2)
+            if(speedState == 2)
             {
                 chosenAbility = 10;
                 blackCircleSprite.enabled = false;
                 waterSprite.enabled = false;
                 hotWaterParticles.enableEmission = false;
                 holeAbilityHolder.transform.GetChild(0).gameObject.SetActive(false);
-                tempHoleType = "Normal";
+                holeSize = "Normal";
             }
-            if (lowGravity == 3)
+            if (speedState == 3)
             {
                 chosenAbility = 11;
                 blackCircleSprite.enabled = false;
                 waterSprite.enabled = false;
                 hotWaterParticles.enableEmission = false;
                 holeAbilityHolder.transform.GetChild(0).gameObject.SetActive(false);
-                tempHoleType = "Normal";
+                holeSize = "Normal";
             }
-            if (lowGravity == 4)
+            if (speedState == 4)
             {
                 chosenAbility = 12;
                 blackCircleSprite.enabled = false;
                 waterSprite.enabled = false;
                 hotWaterParticles.enableEmission = false;
                 holeAbilityHolder.transform.GetChild(0).gameObject.SetActive(false);
-                tempHoleType = "Normal";
+                holeSize = "Normal";
             }
-            if (lowGravity == 5)
+            if (speedState == 5)
             {
                 chosenAbility = 13;
                 blackCircleSprite.enabled = false;
                 waterSprite.enabled = false;
                 hotWaterParticles.enableEmission = false;
                 holeAbilityHolder.transform.GetChild(0).gameObject.SetActive(false);
-                tempHoleType = "Normal";
+                holeSize = "Normal";
             }
         }
         // The size decides the sprite, the water scale and the collider radius together. A mine
         // keeps the smaller 0.8 radius even at normal size.
-        if(tempHoleType == "Normal")
+        if(holeSize == "Normal")
         {
             blackCircleSprite.sprite = circle200x200;
             waterSprite.gameObject.transform.localScale = new Vector2(0.9546497f, 0.9546497f);
@@ -726,7 +726,7 @@ public class HoleScript : MonoBehaviour {
                 circleCol.radius = 0.8f;
             }
         }
-        if (tempHoleType == "Small")
+        if (holeSize == "Small")
         {
             blackCircleSprite.sprite = circle150x150;
             waterSprite.gameObject.transform.localScale = new Vector2(0.8324131f, 0.8324131f);
@@ -734,7 +734,7 @@ public class HoleScript : MonoBehaviour {
             hotWaterAnim.gameObject.transform.localScale = new Vector2(0.8324131f, 0.8324131f);
             circleCol.radius = 0.88f;
         }
-        if (tempHoleType == "Big")
+        if (holeSize == "Big")
         {
             blackCircleSprite.sprite = circle225x225;
             waterSprite.gameObject.transform.localScale = new Vector2(1.082929f, 1.082929f);

@@ -13,19 +13,19 @@ public class ListElement : MonoBehaviour {
 
     public bool playAnim;
     float middleOfScreenX;
-    float middleOfTheMap;
+    float middleOfScreenY;
     public GameObject mapHolder;
 
 
     float distanceLimit;
-    int siblingIndexi;
+    int siblingIndex;
 
     private void Awake()
     {
         // The sibling index is the item index used for the selection and the ownership string.
-        siblingIndexi = gameObject.transform.GetSiblingIndex();
+        siblingIndex = gameObject.transform.GetSiblingIndex();
         playAnim = false;
-        if(siblingIndexi == 0)
+        if(siblingIndex == 0)
         {
             // Only the first entry starts armed; the others arm once they have been outside the
             // centre zone.
@@ -34,7 +34,7 @@ public class ListElement : MonoBehaviour {
 
         // The centre is taken once in Awake, so a later change of screen size is not picked up.
         middleOfScreenX = Screen.width / 2;
-        middleOfTheMap = Screen.height / 2;
+        middleOfScreenY = Screen.height / 2;
         distanceLimit = 180;
     }
 
@@ -53,7 +53,7 @@ public class ListElement : MonoBehaviour {
         }
         if (thisElementHasMap)
         {
-            distance = Mathf.Abs(transform.position.y - middleOfTheMap);
+            distance = Mathf.Abs(transform.position.y - middleOfScreenY);
         }
         // Inside 180 pixels of the centre the entry fires once, then playAnim blocks it until it
         // leaves the zone again.
@@ -63,7 +63,7 @@ public class ListElement : MonoBehaviour {
             {
                 if (thisElementHasBurner)
                 {
-                    GameManager.selectedBurner = siblingIndexi;
+                    GameManager.selectedBurner = siblingIndex;
                     GameManager.instance.UpdateBurner();
                     // The choice is saved only when the ownership string holds 'b' at this index.
                     if (PlayerPrefs.GetString("burnerOwnage")[GameManager.selectedBurner] == 'b')
@@ -78,7 +78,7 @@ public class ListElement : MonoBehaviour {
 
                 if (thisElementHasSteelbar)
                 {
-                    GameManager.selectedSteelbar = siblingIndexi;
+                    GameManager.selectedSteelbar = siblingIndex;
                     GameManager.instance.UpdateSteelbar();
                     if (PlayerPrefs.GetString("steelbarOwnage")[GameManager.selectedSteelbar] == 'b')
                     {
