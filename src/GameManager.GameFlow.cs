@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
-using Integer = System.Int32;
 using UnityEngine.Advertisements;
 
 public partial class GameManager : MonoBehaviour
@@ -23,8 +22,8 @@ public partial class GameManager : MonoBehaviour
 	{
 		// Each item index maps to a fixed scroll step. Burner 2 sits at 0.44, and steel bar 3 at
 		// about 0.3986.
-		burnerScrollRect.horizontalNormalizedPosition = (float)selectedBurner * 0.22f;
-		steelbarScrollRect.horizontalNormalizedPosition = (float)selectedSteelbar * 0.13285714f;
+		burnerScrollRect.horizontalNormalizedPosition = selectedBurner * 0.22f;
+		steelbarScrollRect.horizontalNormalizedPosition = selectedSteelbar * 0.13285714f;
 	}
 
 	public void StartGame ()
@@ -71,7 +70,7 @@ public partial class GameManager : MonoBehaviour
 			gameOnSecond = true;
 			chestHolderAnimator.SetInteger ("State", 0);
 			hiscoreCrownImage.sprite = currentCrown;
-			hiscoreAmountText.text = 0 + "";
+			hiscoreAmountText.text = "0";
 			oldHiscore = PlayerPrefs.GetInt ("Hiscore");
 			freeFall = false;
 			freeFallSpeedBonus = 0f;
@@ -447,9 +446,9 @@ public partial class GameManager : MonoBehaviour
 		if (PlayerPrefs.HasKey ("Hiscore")) {
 			// Score is the bar's depth: its y falls below zero as it descends, so negating and
 			// truncating gives whole units fallen. A y of -1234.7 scores 1234.
-			if ((Integer)(-hotObjectHolder.transform.position.y) > (Integer)PlayerPrefs.GetInt ("Hiscore")) {
-				Integer oldHiscore = PlayerPrefs.GetInt ("Hiscore");
-				Integer hiscore = (Integer)(-hotObjectHolder.transform.position.y);
+			if ((int)(-hotObjectHolder.transform.position.y) > PlayerPrefs.GetInt ("Hiscore")) {
+				int oldHiscore = PlayerPrefs.GetInt ("Hiscore");
+				int hiscore = (int)(-hotObjectHolder.transform.position.y);
 				// Every multiple of 500 from 0 through 9500 that the run crosses adds one chest.
 				// Going from 400 to 1600 crosses 500, 1000 and 1500, so three chests are queued.
 				for (int i = 0; i < 20; i++) {
@@ -465,39 +464,39 @@ public partial class GameManager : MonoBehaviour
 				// Each steel bar unlock requirement crossed queues that bar. Its position in
 				// steelbarRequirements is the extra info.
 				int steelbarIndex = 0;
-				foreach (Integer value in steelbarRequirements) {
-					if (oldHiscore < (value) && hiscore >= (value)) {
+				foreach (int value in steelbarRequirements) {
+					if (oldHiscore < value && hiscore >= value) {
 						rewardIdentifierList.Add ("Steelbar");
 						rewardAmountsList.Add (0);
 						rewardExtraInfoList.Add (steelbarIndex);
 					}
 					steelbarIndex++;
 				}
-				if (oldHiscore < (requirementToUpgrade3) && hiscore >= (requirementToUpgrade3)) {
+				if (oldHiscore < requirementToUpgrade3 && hiscore >= requirementToUpgrade3) {
 					rewardIdentifierList.Add ("ColdUpgrade");
 					rewardAmountsList.Add (0);
 					rewardExtraInfoList.Add (-1);
 					coldUpgradeIsNew = true;
 				}
-				if (oldHiscore < (requirementToUpgrade4) && hiscore >= (requirementToUpgrade4)) {
+				if (oldHiscore < requirementToUpgrade4 && hiscore >= requirementToUpgrade4) {
 					rewardIdentifierList.Add ("HotUpgrade");
 					rewardAmountsList.Add (0);
 					rewardExtraInfoList.Add (-1);
 					hotUpgradeIsNew = true;
 				}
-				if (oldHiscore < (requirementToUpgradeToSpeed) && hiscore >= (requirementToUpgradeToSpeed)) {
+				if (oldHiscore < requirementToUpgradeToSpeed && hiscore >= requirementToUpgradeToSpeed) {
 					rewardIdentifierList.Add ("SpeedBoost");
 					rewardAmountsList.Add (0);
 					rewardExtraInfoList.Add (-1);
 					speedIsNew = true;
 				}
-				if (oldHiscore < (requirementToUpgradeToSuperSlow) && hiscore >= (requirementToUpgradeToSuperSlow)) {
+				if (oldHiscore < requirementToUpgradeToSuperSlow && hiscore >= requirementToUpgradeToSuperSlow) {
 					rewardIdentifierList.Add ("SuperSlowBoost");
 					rewardAmountsList.Add (0);
 					rewardExtraInfoList.Add (-1);
 					speedIsNew = true;
 				}
-				if (oldHiscore < (requirementToUpgradeToSuperSpeed) && hiscore >= (requirementToUpgradeToSuperSpeed)) {
+				if (oldHiscore < requirementToUpgradeToSuperSpeed && hiscore >= requirementToUpgradeToSuperSpeed) {
 					rewardIdentifierList.Add ("SuperSpeedBoost");
 					rewardAmountsList.Add (0);
 					rewardExtraInfoList.Add (-1);
@@ -506,14 +505,14 @@ public partial class GameManager : MonoBehaviour
 				// The new best is written only after every threshold has been compared against the
 				// old one. Writing it earlier would make oldHiscore and hiscore equal, and no
 				// rewards would be granted.
-				PlayerPrefs.SetInt ("Hiscore", (Integer)(-hotObjectHolder.transform.position.y));
+				PlayerPrefs.SetInt ("Hiscore", (int)(-hotObjectHolder.transform.position.y));
 				UpdateAdRewardTexts ();
 				StartCoroutine (NewHiscoreSound ());
 			}
 		} else {
 			// On the first run there is no stored hiscore, so no milestone rewards are checked and
 			// any score becomes the record.
-			PlayerPrefs.SetInt ("Hiscore", (Integer)(-hotObjectHolder.transform.position.y));
+			PlayerPrefs.SetInt ("Hiscore", (int)(-hotObjectHolder.transform.position.y));
 			StartCoroutine (NewHiscoreSound ());
 		}
 		GooglePlayCrap.googlePlayInstance.AddHiscoreToLeaderboard (PlayerPrefs.GetInt ("Hiscore"), GPGSIds.leaderboard_hiscores);
@@ -521,7 +520,7 @@ public partial class GameManager : MonoBehaviour
 		SaveSteelbars ();
 		// lastScore uses the same negated-y formula as the hiscore, so the two agree for a run
 		// that sets a record.
-		lastScore = (Integer)(-hotObjectHolder.transform.position.y);
+		lastScore = (int)(-hotObjectHolder.transform.position.y);
 		UpdateMap (true, false);
 		DetermineEndscreenMonetiseAd ();
 		StartCoroutine (EndGameAfterWait ());
@@ -601,7 +600,7 @@ public partial class GameManager : MonoBehaviour
 		// A roll of 0 to 5 chooses the offer. When an offer is already owned, the roll falls
 		// through to the next case. Slots 0 to 3 cascade, so an owned item moves the roll toward
 		// the diamond offer at 4. A roll of 5 always gives the chest.
-		Integer rng = Random.Range (0, 6);
+		int rng = Random.Range (0, 6);
 		gameOverMonetiseIapAd.SetActive (false);
 		gameOverMonetiseChestAd.SetActive (false);
 		gameOverMonetiseDiamondAd.SetActive (false);
@@ -654,16 +653,16 @@ public partial class GameManager : MonoBehaviour
 		if (rng == 4) {
 			gameOverMonetiseDiamondAd.SetActive (true);
 			gameOverMonetiseSelectedAdIdentifier = "Diamond";
-			// Integer division by 1000 sets the tier. A hiscore of 2500 gives tier 2, which offers
+			// int division by 1000 sets the tier. A hiscore of 2500 gives tier 2, which offers
 			// 60 diamonds here.
-			Integer scoreNormalised = PlayerPrefs.GetInt ("Hiscore") / 1000;
+			int scoreNormalised = PlayerPrefs.GetInt ("Hiscore") / 1000;
 			gameOverMonetiseDiamondAmountText.text = "+" + 20 * (scoreNormalised + 1);
 		}
 		if (rng == 5) {
 			gameOverMonetiseChestAd.SetActive (true);
 			gameOverMonetiseIapAdText.text = "+";
 			gameOverMonetiseSelectedAdIdentifier = "Chest";
-			Integer scoreNormalised = PlayerPrefs.GetInt ("Hiscore") / 1000;
+			int scoreNormalised = PlayerPrefs.GetInt ("Hiscore") / 1000;
 			// With the same tier, a hiscore of 2500 offers 3 chests.
 			gameOverMonetiseChestAmounText.text = "+" + (scoreNormalised + 1);
 		}

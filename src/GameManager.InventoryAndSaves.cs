@@ -210,27 +210,27 @@ public partial class GameManager : MonoBehaviour
 		string currentState = null;
 		string newStateString = "";
 		GameObject holder = null;
-			if (saveType == "burnerOwnage") {
-				holder = burnerHolder;
-			}
-			if (saveType == "steelbarOwnage") {
-				holder = steelbarUiHolder;		
-			}
-			if (saveType == "mapUpgradesMines") {
-				holder = upgradeMapListHolder;
-			}
-			if (saveType == "mapUpgradesSpeed") {
-				holder = upgradeMapListHolder;
-			}
-			if (saveType == "mapUpgradesCold") {
-				holder = upgradeMapListHolder;
-			}
-			if (saveType == "mapUpgradesHot") {
-				holder = upgradeMapListHolder;
-			}
-			if (saveType == "mapReaches") {
-				holder = upgradeMapListHolder;
-			}
+		if (saveType == "burnerOwnage") {
+			holder = burnerHolder;
+		}
+		if (saveType == "steelbarOwnage") {
+			holder = steelbarUiHolder;
+		}
+		if (saveType == "mapUpgradesMines") {
+			holder = upgradeMapListHolder;
+		}
+		if (saveType == "mapUpgradesSpeed") {
+			holder = upgradeMapListHolder;
+		}
+		if (saveType == "mapUpgradesCold") {
+			holder = upgradeMapListHolder;
+		}
+		if (saveType == "mapUpgradesHot") {
+			holder = upgradeMapListHolder;
+		}
+		if (saveType == "mapReaches") {
+			holder = upgradeMapListHolder;
+		}
 
 		// A saveType not listed above leaves holder null, so nothing is written.
 		if (holder != null) {
@@ -241,7 +241,7 @@ public partial class GameManager : MonoBehaviour
 				// steelbar strings start with 'b' for the first item, so 3 burners give "baa". Map
 				// strings are all 'a', such as "aaa".
 				foreach (Transform child in holder.transform) {
-					if (child.transform.GetSiblingIndex () == 0) {
+					if (child.GetSiblingIndex () == 0) {
 						if (saveType == "burnerOwnage" || saveType == "steelbarOwnage") {
 							newStateString = newStateString + "b";
 						} else {
@@ -264,10 +264,7 @@ public partial class GameManager : MonoBehaviour
 			}
 			// When addOnlyNewZeros is true, the string is only created or padded, then saved.
 			if (addOnlyNewZeros == false) {
-				int indexToApply = index;
-
-				string currentOwnedThing = "a";
-					currentOwnedThing = newStateString [indexToApply].ToString ();
+				string currentOwnedThing = newStateString [index].ToString ();
 
 				// The stored letter is never lowered here, except for "mapUpgradesSpeed", which
 				// takes newState as given.
@@ -280,7 +277,7 @@ public partial class GameManager : MonoBehaviour
 				System.Text.StringBuilder updatedState = new System.Text.StringBuilder (newStateString);
 				// newState must be a single character or char.Parse throws, and index must be
 				// inside the padded string.
-				updatedState [indexToApply] = char.Parse (newState);
+				updatedState [index] = char.Parse (newState);
 				newStateString = updatedState.ToString ();
 			}
 			PlayerPrefs.SetString (saveType, newStateString);

@@ -161,7 +161,7 @@ public partial class GameManager : MonoBehaviour
 
                         // The inner image stays coloured only for levels already passed by the
                         // high score. The current level keeps the hidden colour there.
-                        if (((PlayerPrefs.GetInt("Hiscore") / 100)) >= levelIndex)
+                        if (PlayerPrefs.GetInt("Hiscore") / 100 >= levelIndex)
                         {
 
                         }

@@ -301,18 +301,18 @@ public partial class GameManager : MonoBehaviour {
 			// The displayed heat chases the real heat at 3 units per second and can overshoot by
 			// one frame's step.
 			if (heatFloat > visualHeatFloat) {
-				visualHeatFloat += (3.0f * Time.deltaTime);
+				visualHeatFloat += 3.0f * Time.deltaTime;
 			}
 			if (heatFloat < visualHeatFloat) {
-				visualHeatFloat -= (3.0f * Time.deltaTime);
+				visualHeatFloat -= 3.0f * Time.deltaTime;
 			}
 			// At zero heat the colour is grey (105, 105, 105)/255. At maxHeatInGame it is (255,
 			// 85, 85)/255, and particle emission goes from 0 to 20.
-			steelBarR = (105 + (150.0f) * (visualHeatFloat / maxHeatInGame)) / 255;
-			steelBarG = (105 + (-20.0f) * (visualHeatFloat / maxHeatInGame)) / 255;
-			steelBarB = (105 + (-20.0f) * (visualHeatFloat / maxHeatInGame)) / 255;
+			steelBarR = (105 + 150.0f * (visualHeatFloat / maxHeatInGame)) / 255;
+			steelBarG = (105 + -20.0f * (visualHeatFloat / maxHeatInGame)) / 255;
+			steelBarB = (105 + -20.0f * (visualHeatFloat / maxHeatInGame)) / 255;
 			hotObjectSprite.color = new Color (steelBarR, steelBarG, steelBarB, 1.0f);
-			meltingParticles.emissionRate = (20.0f) * (visualHeatFloat / maxHeatInGame);
+			meltingParticles.emissionRate = 20.0f * (visualHeatFloat / maxHeatInGame);
 			if (heatFloat > 0f) {
 				//Level Up
 				int actualYPos = Mathf.Abs ((int)hotObjectHolder.transform.position.y / 100);

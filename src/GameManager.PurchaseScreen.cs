@@ -43,7 +43,7 @@ purchaseScreenItemImage.sprite = doubleCoinsSprite;
 // resolution. This reads the whole texture, not the sprite rect, so a sprite packed into an atlas
 // would take the atlas size.
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.DoubleCoins();
 purchaseScreenInfoText.text = Translator.instance.DoubleCoinsDesc();
 // Price text is the float concatenated with an empty string, so it takes the current culture's
@@ -63,7 +63,7 @@ purchaseScreenIapPurchaseButton.SetActive(true);
 purchaseScreenPurchaseButton.SetActive(false);
 purchaseScreenItemImage.sprite = unlimitedShieldsSprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.UnlimitedReds();
 purchaseScreenInfoText.text = Translator.instance.UnlimitedRedPotion();
 // The count text is cleared and the infinite symbol shown, marking the unlimited packs apart from
@@ -84,7 +84,7 @@ purchaseScreenIapPurchaseButton.SetActive(true);
 purchaseScreenPurchaseButton.SetActive(false);
 purchaseScreenItemImage.sprite = unlimitedVisionsSprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.UnlimitedPurples();
 purchaseScreenInfoText.text = Translator.instance.UnlimitedPurplePotion();
 purchaseScreenAmountText.text = string.Empty;
@@ -103,7 +103,7 @@ purchaseScreenIapPurchaseButton.SetActive(true);
 purchaseScreenPurchaseButton.SetActive(false);
 purchaseScreenItemImage.sprite = unlimitedWealthSprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.UnlimitedYellows();
 purchaseScreenInfoText.text = Translator.instance.UnlimitedYellowPotion();
 purchaseScreenAmountText.text = string.Empty;
@@ -130,7 +130,7 @@ itemSelectedForPurchaseNum = num;
 purchaseScreenPriceText.text = 50 * num + string.Empty;
 purchaseScreenItemImage.sprite = coldUpgradeSpriteBig;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.ColdUpgrade();
 purchaseScreenInfoText.text = Translator.instance.ColdUpgradeDesc();}
 
@@ -146,7 +146,7 @@ itemSelectedForPurchaseNum = num;
 purchaseScreenPriceText.text = 2 * num + string.Empty;
 purchaseScreenItemImage.sprite = hotUpgradeSpriteBig;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.HotUpgrade();
 purchaseScreenInfoText.text = Translator.instance.HotUpgradeDesc();}
 
@@ -161,7 +161,7 @@ itemSelectedForPurchaseNum = num;
 purchaseScreenPriceText.text = 10 * num + string.Empty;
 purchaseScreenItemImage.sprite = removeMinesSprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.RemoveMines();
 purchaseScreenInfoText.text = Translator.instance.RemoveMinesDesc();}
 
@@ -175,7 +175,7 @@ itemSelectedForPurchaseNum = num;
 // Speed upgrade costs num diamonds, so band 4 costs 4. ConfirmPurchase charges the same amount.
 purchaseScreenPriceText.text = num + string.Empty;
 purchaseScreenItemImage.sprite = slowSpriteMedium;
-purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.Boost();
 purchaseScreenInfoText.text = Translator.instance.BoostDesc();}
 
@@ -196,7 +196,7 @@ purchaseScreenPriceText.text = burnerPricesList[num] + string.Empty;
 purchaseScreenBurnerPowerText.text = burnerPowerList[num] + string.Empty;
 purchaseScreenItemImage.sprite = burnerSpritesList[num];
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.Burner();
 // The else turns the burner power holder off for every non-burner identifier. Because of it, that
 // holder is missing from the reset block at the top.
@@ -217,7 +217,7 @@ if (num == 1){
 purchaseScreenPriceText.text = booster1price + string.Empty;
 purchaseScreenItemImage.sprite = booster1sprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.PurplePotion();
 purchaseScreenAmountText.text = "1";
 purchaseScreenInfoText.text = Translator.instance.PurplePotionDesc();
@@ -227,7 +227,7 @@ if (num == 2){
 purchaseScreenPriceText.text = booster2price + string.Empty;
 purchaseScreenItemImage.sprite = booster2sprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.PurplePotion();
 purchaseScreenAmountText.text = "5";
 purchaseScreenInfoText.text = Translator.instance.PurplePotionDesc();
@@ -237,7 +237,7 @@ if (num == 3){
 purchaseScreenPriceText.text = booster3price + string.Empty;
 purchaseScreenItemImage.sprite = booster3sprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.PurplePotion();
 purchaseScreenAmountText.text = "10";
 purchaseScreenInfoText.text = Translator.instance.PurplePotionDesc();
@@ -247,7 +247,7 @@ if (num == 4){
 purchaseScreenPriceText.text = booster4price + string.Empty;
 purchaseScreenItemImage.sprite = booster4sprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.RedPotion();
 purchaseScreenAmountText.text = "1";
 purchaseScreenInfoText.text = Translator.instance.RedPotionDesc();
@@ -257,7 +257,7 @@ if (num == 5){
 purchaseScreenPriceText.text = booster5price + string.Empty;
 purchaseScreenItemImage.sprite = booster5sprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.RedPotion();
 purchaseScreenAmountText.text = "5";
 purchaseScreenInfoText.text = Translator.instance.RedPotionDesc();
@@ -267,7 +267,7 @@ if (num == 6){
 purchaseScreenPriceText.text = booster6price + string.Empty;
 purchaseScreenItemImage.sprite = booster6sprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.RedPotion();
 purchaseScreenAmountText.text = "10";
 purchaseScreenInfoText.text = Translator.instance.RedPotionDesc();
@@ -277,7 +277,7 @@ if (num == 7){
 purchaseScreenPriceText.text = booster7price + string.Empty;
 purchaseScreenItemImage.sprite = booster7sprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.YellowPotion();
 purchaseScreenAmountText.text = "1";
 purchaseScreenInfoText.text = Translator.instance.YellowPotionDesc();
@@ -287,7 +287,7 @@ if (num == 8){
 purchaseScreenPriceText.text = booster8price + string.Empty;
 purchaseScreenItemImage.sprite = booster8sprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.YellowPotion();
 purchaseScreenAmountText.text = "5";
 purchaseScreenInfoText.text = Translator.instance.YellowPotionDesc();
@@ -297,7 +297,7 @@ if (num == 9){
 purchaseScreenPriceText.text = booster9price + string.Empty;
 purchaseScreenItemImage.sprite = booster9sprite;
 purchaseScreenItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(
-((Texture2D)purchaseScreenItemImage.sprite.texture).width, ((Texture2D)purchaseScreenItemImage.sprite.texture).height);
+purchaseScreenItemImage.sprite.texture.width, purchaseScreenItemImage.sprite.texture.height);
 purchaseScreenHeaderText.text = Translator.instance.YellowPotion();
 purchaseScreenAmountText.text = "10";
 purchaseScreenInfoText.text = Translator.instance.YellowPotionDesc();

@@ -429,7 +429,7 @@ public partial class GameManager : MonoBehaviour {
 	public void ClickBurnerButton (int number) {
 		// The purchase screen opens only for a burner whose saved character is "a". Other burners
 		// ignore the tap.
-		if (PlayerPrefs.GetString ("burnerOwnage") [number] == char.Parse ("a")) {
+		if (PlayerPrefs.GetString ("burnerOwnage") [number] == 'a') {
 			OpenPurchaseScreen ("Burner", number);
 		}
 
@@ -452,7 +452,7 @@ public partial class GameManager : MonoBehaviour {
 			index -= index / 11; 
 			// Each character of the saved string is one area, and "a" marks it as not yet bought.
 			// Any other character means owned, so the tap does nothing.
-			if (PlayerPrefs.GetString ("mapUpgradesMines") [index] == char.Parse ("a")) {
+			if (PlayerPrefs.GetString ("mapUpgradesMines") [index] == 'a') {
 				OpenPurchaseScreen ("RemoveMines", index);
 			}
 		}
@@ -493,7 +493,7 @@ public partial class GameManager : MonoBehaviour {
 				GameObject row = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
 				int index = row.transform.GetSiblingIndex ();
 				index -= index / 11; 
-				if (PlayerPrefs.GetString ("mapUpgradesCold") [index] == char.Parse ("a")) {
+				if (PlayerPrefs.GetString ("mapUpgradesCold") [index] == 'a') {
 					OpenPurchaseScreen ("ColdUpgrade", index);
 				}
 			} else {
@@ -508,7 +508,7 @@ public partial class GameManager : MonoBehaviour {
 				GameObject row = EventSystem.current.currentSelectedGameObject.transform.parent.parent.parent.gameObject;
 				int index = row.transform.GetSiblingIndex ();
 				index -= index / 11; 
-				if (PlayerPrefs.GetString ("mapUpgradesHot") [index] == char.Parse ("a")) {
+				if (PlayerPrefs.GetString ("mapUpgradesHot") [index] == 'a') {
 					OpenPurchaseScreen ("HotUpgrade", index);
 				}
 			} else {
@@ -537,7 +537,7 @@ public partial class GameManager : MonoBehaviour {
 
 	public void UpdateChangeUpgradeScreen(int index){
 		// Shows the area's score band, e.g. index 3 gives "200-300".
-		changeUpgradeStateAreaText.text = ((index) * 100 - 100).ToString () + "-" + ((index) * 100).ToString ();
+		changeUpgradeStateAreaText.text = (index * 100 - 100).ToString () + "-" + (index * 100).ToString ();
 
 		int hiscoreFromPrefs = PlayerPrefs.GetInt ("Hiscore");
 

@@ -385,10 +385,10 @@ public class HoleScript : MonoBehaviour {
         #region Chances
         // Layer index from depth: each 100 world units is one layer, e.g. y = -2350 gives yValue
         // 23.
-        int yValue = (int)Mathf.Abs((int)transform.position.y/100);
+        int yValue = Mathf.Abs((int)transform.position.y/100);
         // The roll range grows by 2 per layer, e.g. 0..84 at layer 0 and 0..124 at layer 20.
         // Values of 74 and up are mines, so mines get more common with depth.
-        rand1 = UnityEngine.Random.Range(0, (85+(yValue*2)));
+        rand1 = UnityEngine.Random.Range(0, 85 + yValue * 2);
         int minesState = 0;
         int speedState = 0;
         int coldProtection = 0;
@@ -397,10 +397,10 @@ public class HoleScript : MonoBehaviour {
         // deeper keep every upgrade at 0.
         if (yValue < 49)
         {
-            minesState = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesMines")[yValue+1]).ToString());
-            speedState = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesSpeed")[yValue + 1]).ToString());
-            coldProtection = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesCold")[yValue + 1]).ToString());
-            hotResistance = DataManager.instance.IntFromAlphabet((PlayerPrefs.GetString("mapUpgradesHot")[yValue + 1]).ToString());
+            minesState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesMines")[yValue+1].ToString());
+            speedState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesSpeed")[yValue + 1].ToString());
+            coldProtection = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesCold")[yValue + 1].ToString());
+            hotResistance = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesHot")[yValue + 1].ToString());
         }
         flagColor = minesState;
         // The override values sit inside the ranges below: 0 gives hot, 50 cold, 65 coins and 75 a
@@ -488,7 +488,7 @@ public class HoleScript : MonoBehaviour {
                 // Coin roll 0..100 plus the layer index, so deeper layers move toward the larger
                 // tiers. A total of 98 or more gives a gem (14).
                 int rand2 = UnityEngine.Random.Range(0, 101);
-                rand2+=(UnityEngine.Mathf.Abs(yValue));
+                rand2 += Mathf.Abs(yValue);
                 if (!GameManager.hasCompletedTutorial)
                 {
                     // The tutorial always gives the 5-coin tier, since 60 falls in 56..85.
@@ -577,7 +577,7 @@ public class HoleScript : MonoBehaviour {
                     else if (rand1 >= 51)
                     {
                         int rand2 = UnityEngine.Random.Range(0, 101);
-                        rand2 += (UnityEngine.Mathf.Abs(yValue));
+                        rand2 += Mathf.Abs(yValue);
                         if (rand2 <= 55)
                         {
                             chosenAbility = 4;
@@ -619,7 +619,7 @@ public class HoleScript : MonoBehaviour {
         else
         {
             int rand2 = UnityEngine.Random.Range(0, 101);
-            rand2 += (UnityEngine.Mathf.Abs(yValue));
+            rand2 += Mathf.Abs(yValue);
             if (rand2 <= 55)
             {
                 chosenAbility = 4;
@@ -770,7 +770,7 @@ public class HoleScript : MonoBehaviour {
         }
         // The trigger box height follows the collider diameter, so the miss check matches the hole
         // size.
-        triggerBox.size = new Vector2(triggerBox.size.x, (circleCol.radius * 2));
+        triggerBox.size = new Vector2(triggerBox.size.x, circleCol.radius * 2);
         holeAbilityHolder.transform.GetChild(chosenAbility).gameObject.SetActive(true);
 
         // Cold, mine, speed and gem holes start as already entered, so passing them is never
