@@ -99,13 +99,13 @@ public partial class GameManager : MonoBehaviour
 			// the thermometer until phase 2 is closed and uses 20-second trails.
 			if (hasCompletedTutorial) {
 				playButtonHintHolder.SetActive (false);
-			thermoMeterHolder.SetActive (true);
+				thermoMeterHolder.SetActive (true);
 				objectTrailBlack.time = 5f;
 				objectTrailColored.time = 5f;
 			} else {
 				thermoMeterHolder.SetActive (false);
-			objectTrailBlack.time = 20f;
-			objectTrailColored.time = 20f;
+				objectTrailBlack.time = 20f;
+				objectTrailColored.time = 20f;
 			}
 			startSlowFloat = 0f;
 			universalSpeed = 5f;

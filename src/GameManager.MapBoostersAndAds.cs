@@ -294,191 +294,191 @@ public partial class GameManager : MonoBehaviour
                 // four upgrade strings must hold a character at every levelIndex reached.
                 if (levelIndex > 0)
                 {
-                int minesState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesMines")[levelIndex].ToString());
-                int speedState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesSpeed")[levelIndex].ToString());
-                int hotState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesHot")[levelIndex].ToString());
-                int coldState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesCold")[levelIndex].ToString());
-                // For siblings 1 to 10 this is 0, so the first layer's light background gets black
-                // price text. Later layers get white.
-                int backgroundColorIndex = levelIndex / 11;
+                    int minesState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesMines")[levelIndex].ToString());
+                    int speedState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesSpeed")[levelIndex].ToString());
+                    int hotState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesHot")[levelIndex].ToString());
+                    int coldState = DataManager.instance.IntFromAlphabet(PlayerPrefs.GetString("mapUpgradesCold")[levelIndex].ToString());
+                    // For siblings 1 to 10 this is 0, so the first layer's light background gets black
+                    // price text. Later layers get white.
+                    int backgroundColorIndex = levelIndex / 11;
 
-                //Cold upgrade (upgrade 3)
-                if (highScore >= requirementToUpgrade3)
-                {
-                    level.GetChild(0).GetChild(6).GetChild(5).GetChild(0).gameObject.SetActive(true);
-                    level.GetChild(0).GetChild(6).GetChild(5).GetChild(1).gameObject.SetActive(false);
-
-                    // A value of 0 means not bought and shows the price button. A value of 1 means
-                    // bought. Any other value leaves both objects as they were.
-                    if (coldState == 0)
+                    //Cold upgrade (upgrade 3)
+                    if (highScore >= requirementToUpgrade3)
                     {
-                        level.GetChild(0).GetChild(6).GetChild(7).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(6).GetChild(6).gameObject.SetActive(true);
-                        // Prices grow linearly with the level. At level 12, cold costs 600, hot
-                        // 24, no-mines 120 and speed 12.
-                        level.GetChild(0).GetChild(6).GetChild(6).GetChild(0).GetComponent<Text>().text = (levelIndex * 50) + "";
-                        if (backgroundColorIndex == 0)
+                        level.GetChild(0).GetChild(6).GetChild(5).GetChild(0).gameObject.SetActive(true);
+                        level.GetChild(0).GetChild(6).GetChild(5).GetChild(1).gameObject.SetActive(false);
+
+                        // A value of 0 means not bought and shows the price button. A value of 1 means
+                        // bought. Any other value leaves both objects as they were.
+                        if (coldState == 0)
                         {
-                            level.GetChild(0).GetChild(6).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.black;
+                            level.GetChild(0).GetChild(6).GetChild(7).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(6).GetChild(6).gameObject.SetActive(true);
+                            // Prices grow linearly with the level. At level 12, cold costs 600, hot
+                            // 24, no-mines 120 and speed 12.
+                            level.GetChild(0).GetChild(6).GetChild(6).GetChild(0).GetComponent<Text>().text = (levelIndex * 50) + "";
+                            if (backgroundColorIndex == 0)
+                            {
+                                level.GetChild(0).GetChild(6).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.black;
+                            }
+                            else
+                            {
+                                level.GetChild(0).GetChild(6).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.white;
+                            }
                         }
-                        else
+                        else if (coldState == 1) //Bought cold upgrade
                         {
-                            level.GetChild(0).GetChild(6).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.white;
+                            level.GetChild(0).GetChild(6).GetChild(7).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(6).GetChild(6).gameObject.SetActive(false);
                         }
-                    }
-                    else if (coldState == 1) //Bought cold upgrade
-                    {
-                        level.GetChild(0).GetChild(6).GetChild(7).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(6).GetChild(6).gameObject.SetActive(false);
-                    }
-                }
-                else
-                {
-                    level.GetChild(0).GetChild(6).GetChild(5).GetChild(0).gameObject.SetActive(false);
-                    level.GetChild(0).GetChild(6).GetChild(5).GetChild(1).gameObject.SetActive(true);
-                    level.GetChild(0).GetChild(6).GetChild(6).gameObject.SetActive(false);
-                }
-
-                //Hot upgrade (upgrade 4)
-                if (highScore >= requirementToUpgrade4)
-                {
-                    level.GetChild(0).GetChild(6).GetChild(2).GetChild(0).gameObject.SetActive(true);
-                    level.GetChild(0).GetChild(6).GetChild(2).GetChild(1).gameObject.SetActive(false);
-
-                    if (hotState == 0)
-                    {
-                        level.GetChild(0).GetChild(6).GetChild(4).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(6).GetChild(3).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(6).GetChild(3).GetChild(0).GetComponent<Text>().text = (levelIndex * 2) + "";
-                        if (backgroundColorIndex == 0)
-                        {
-                            level.GetChild(0).GetChild(6).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.black;
-                        }
-                        else
-                        {
-                            level.GetChild(0).GetChild(6).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.white;
-                        }
-                    }
-                    else if (hotState == 1) //Bought hot upgrade
-                    {
-                        level.GetChild(0).GetChild(6).GetChild(4).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(6).GetChild(3).gameObject.SetActive(false);
-                    }
-                }
-                else
-                {
-                    level.GetChild(0).GetChild(6).GetChild(2).GetChild(0).gameObject.SetActive(false);
-                    level.GetChild(0).GetChild(6).GetChild(2).GetChild(1).gameObject.SetActive(true);
-                    level.GetChild(0).GetChild(6).GetChild(3).gameObject.SetActive(false);
-                }
-
-                //No mines upgrade (upgrade 1)
-                if (minesState == 0)
-                {
-                    level.GetChild(0).GetChild(5).GetChild(7).gameObject.SetActive(false);
-                    level.GetChild(0).GetChild(5).GetChild(6).gameObject.SetActive(true);
-                    level.GetChild(0).GetChild(5).GetChild(6).GetChild(0).GetComponent<Text>().text = (levelIndex * 10) + "";
-                    if (backgroundColorIndex == 0)
-                    {
-                        level.GetChild(0).GetChild(5).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.black;
                     }
                     else
                     {
-                        level.GetChild(0).GetChild(5).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.white;
+                        level.GetChild(0).GetChild(6).GetChild(5).GetChild(0).gameObject.SetActive(false);
+                        level.GetChild(0).GetChild(6).GetChild(5).GetChild(1).gameObject.SetActive(true);
+                        level.GetChild(0).GetChild(6).GetChild(6).gameObject.SetActive(false);
                     }
-                }
-                else if (minesState == 1) //Bought no mines upgrade
-                {
-                    level.GetChild(0).GetChild(5).GetChild(7).gameObject.SetActive(true);
-                    level.GetChild(0).GetChild(5).GetChild(6).gameObject.SetActive(false);
-                }
 
-                //Speed upgrade (upgrade 2)
-                if (highScore >= requirementToUpgrade2)
-                {
-                    level.GetChild(0).GetChild(5).GetChild(2).GetChild(5).gameObject.SetActive(false);
-
-                    // Speed is stored as a level from 0 to 5. Level 0 and level 2 show the same
-                    // indicator, and levels 1 and 3 to 5 each switch on the matching indicator.
-                    if (speedState == 0)
+                    //Hot upgrade (upgrade 4)
+                    if (highScore >= requirementToUpgrade4)
                     {
-                        level.GetChild(0).GetChild(5).GetChild(3).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(5).GetChild(4).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(5).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(5).GetChild(3).GetChild(0).GetComponent<Text>().text = levelIndex + "";
+                        level.GetChild(0).GetChild(6).GetChild(2).GetChild(0).gameObject.SetActive(true);
+                        level.GetChild(0).GetChild(6).GetChild(2).GetChild(1).gameObject.SetActive(false);
+
+                        if (hotState == 0)
+                        {
+                            level.GetChild(0).GetChild(6).GetChild(4).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(6).GetChild(3).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(6).GetChild(3).GetChild(0).GetComponent<Text>().text = (levelIndex * 2) + "";
+                            if (backgroundColorIndex == 0)
+                            {
+                                level.GetChild(0).GetChild(6).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.black;
+                            }
+                            else
+                            {
+                                level.GetChild(0).GetChild(6).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.white;
+                            }
+                        }
+                        else if (hotState == 1) //Bought hot upgrade
+                        {
+                            level.GetChild(0).GetChild(6).GetChild(4).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(6).GetChild(3).gameObject.SetActive(false);
+                        }
+                    }
+                    else
+                    {
+                        level.GetChild(0).GetChild(6).GetChild(2).GetChild(0).gameObject.SetActive(false);
+                        level.GetChild(0).GetChild(6).GetChild(2).GetChild(1).gameObject.SetActive(true);
+                        level.GetChild(0).GetChild(6).GetChild(3).gameObject.SetActive(false);
+                    }
+
+                    //No mines upgrade (upgrade 1)
+                    if (minesState == 0)
+                    {
+                        level.GetChild(0).GetChild(5).GetChild(7).gameObject.SetActive(false);
+                        level.GetChild(0).GetChild(5).GetChild(6).gameObject.SetActive(true);
+                        level.GetChild(0).GetChild(5).GetChild(6).GetChild(0).GetComponent<Text>().text = (levelIndex * 10) + "";
                         if (backgroundColorIndex == 0)
                         {
-                            level.GetChild(0).GetChild(5).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.black;
+                            level.GetChild(0).GetChild(5).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.black;
                         }
                         else
                         {
-                            level.GetChild(0).GetChild(5).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.white;
+                            level.GetChild(0).GetChild(5).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.white;
                         }
                     }
-                    else if (speedState > 0) //Bought speed upgrade
+                    else if (minesState == 1) //Bought no mines upgrade
                     {
-                        level.GetChild(0).GetChild(5).GetChild(4).gameObject.SetActive(true);
+                        level.GetChild(0).GetChild(5).GetChild(7).gameObject.SetActive(true);
+                        level.GetChild(0).GetChild(5).GetChild(6).gameObject.SetActive(false);
+                    }
+
+                    //Speed upgrade (upgrade 2)
+                    if (highScore >= requirementToUpgrade2)
+                    {
+                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(5).gameObject.SetActive(false);
+
+                        // Speed is stored as a level from 0 to 5. Level 0 and level 2 show the same
+                        // indicator, and levels 1 and 3 to 5 each switch on the matching indicator.
+                        if (speedState == 0)
+                        {
+                            level.GetChild(0).GetChild(5).GetChild(3).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(5).GetChild(4).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(5).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(5).GetChild(3).GetChild(0).GetComponent<Text>().text = levelIndex + "";
+                            if (backgroundColorIndex == 0)
+                            {
+                                level.GetChild(0).GetChild(5).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.black;
+                            }
+                            else
+                            {
+                                level.GetChild(0).GetChild(5).GetChild(3).GetChild(0).GetComponent<Text>().color = Color.white;
+                            }
+                        }
+                        else if (speedState > 0) //Bought speed upgrade
+                        {
+                            level.GetChild(0).GetChild(5).GetChild(4).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(5).GetChild(3).gameObject.SetActive(false);
+                        }
+                        // The indicators are set only for values 0 to 5. Higher values leave the
+                        // indicators unchanged.
+                        if (speedState == 0)
+                        {
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
+                        }
+                        if (speedState == 1)
+                        {
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
+                        }
+                        if (speedState == 2)
+                        {
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
+                        }
+                        if (speedState == 3)
+                        {
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
+                        }
+                        if (speedState == 4)
+                        {
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(true);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
+                        }
+                        if (speedState == 5)
+                        {
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
+                            level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(true);
+                        }
+                    }
+                    else
+                    {
                         level.GetChild(0).GetChild(5).GetChild(3).gameObject.SetActive(false);
-                    }
-                    // The indicators are set only for values 0 to 5. Higher values leave the
-                    // indicators unchanged.
-                    if (speedState == 0)
-                    {
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
-                    }
-                    if (speedState == 1)
-                    {
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
-                    }
-                    if (speedState == 2)
-                    {
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
-                    }
-                    if (speedState == 3)
-                    {
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
-                    }
-                    if (speedState == 4)
-                    {
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(true);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
-                    }
-                    if (speedState == 5)
-                    {
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
                         level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
-                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(true);
+                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
+                        level.GetChild(0).GetChild(5).GetChild(2).GetChild(5).gameObject.SetActive(true);
                     }
-                }
-                else
-                {
-                    level.GetChild(0).GetChild(5).GetChild(3).gameObject.SetActive(false);
-                    level.GetChild(0).GetChild(5).GetChild(2).GetChild(0).gameObject.SetActive(false);
-                    level.GetChild(0).GetChild(5).GetChild(2).GetChild(1).gameObject.SetActive(false);
-                    level.GetChild(0).GetChild(5).GetChild(2).GetChild(2).gameObject.SetActive(false);
-                    level.GetChild(0).GetChild(5).GetChild(2).GetChild(3).gameObject.SetActive(false);
-                    level.GetChild(0).GetChild(5).GetChild(2).GetChild(4).gameObject.SetActive(false);
-                    level.GetChild(0).GetChild(5).GetChild(2).GetChild(5).gameObject.SetActive(true);
-                }
                 }
                 // Every row at or above currentLevel + 6 adds its height, including sibling 0.
                 // This total is what the scroll fraction is taken against.

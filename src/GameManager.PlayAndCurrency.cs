@@ -429,8 +429,8 @@ public partial class GameManager : MonoBehaviour {
 		cameraHolder.transform.position = new Vector3 (0, cameraHolder.transform.position.y, -10);
 
 
-		}
-	
+	}
+
 	public void CoolParticles(){
 		coolParticles.Play ();
 	}
